@@ -72,23 +72,6 @@ namespace EasyFormula
         Date = 3,
         Time = 4,
     }
-
-    public enum MessageBoxFaButtons
-    {
-        AbortRetryIgnore = 0,
-        OK = 1,
-        OKCancel = 2,
-        RetryCancel = 3,
-        YesNo = 4,
-        YesNoCancel = 5,
-    }
-
-    public enum MessageBoxFaDefaultButton
-    {
-        Button1 = 0,
-        Button2 = 1,
-        Button3 = 2,
-    }
 }
 
 namespace EasyFormula.GeneticProgramming

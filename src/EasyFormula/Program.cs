@@ -42,16 +42,18 @@ namespace EasyFormula
             }
         }
 
+        // Declared before conStr, which reads both through ApplicationDB.PPath.
+        public static string currentDirectory = Path.GetDirectoryName(Application.ExecutablePath);
+        public static string DBName = "EFormula";
+
         public static string conStr = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + ApplicationDB.PPath + "";
         public static OleDbConnection connection = new OleDbConnection(conStr);
 
         public static string SoftwareName = "EasyFormula.Pro";
         public static string SoftwareNameFa = "فرمول نویس هوشمند";
-        public static string DBName = "EFormula";
         public static string ProductID = "1";
         public static string PayID = "1";
 
-        public static string currentDirectory = Path.GetDirectoryName(Application.ExecutablePath);
         
         public static EasyEncryption ESLock = new EasyEncryption("BrireLor.Pro", "EasyFormula");
         

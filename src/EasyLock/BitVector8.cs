@@ -1,5 +1,4 @@
 using System;
-using EasyStuff;
 
 namespace EasyLock
 {

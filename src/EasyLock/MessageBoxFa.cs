@@ -6,6 +6,7 @@ using System.Media;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
+using EasyFormula;
 using EasyFormula.Properties;
 
 namespace EasyLock

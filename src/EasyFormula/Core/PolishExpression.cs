@@ -39,12 +39,19 @@ namespace EasyFormula.Core
                     // "#k" reads variables[k]; an index outside the array throws.
                     operands.Push(variables[int.Parse(token.Substring(1))]);
                 }
+                else if ((token[0] == 'V' || token[0] == 'C') && token.Length > 1 && char.IsDigit(token[1]))
+                {
+                    // The genes' own tokens: "Vk" is the constant k and "Ck" reads variables[k].
+                    int k = int.Parse(token.Substring(1));
+                    operands.Push(token[0] == 'V' ? k : variables[k]);
+                }
                 else
                 {
                     // The first value popped is the right-hand argument, so "#0 2 -" yields
                     // variables[0] - 2.
                     double operand = (double)operands.Pop();
-                    switch (token)
+                    // Function names are read in either case, so "Cos" and "cos" are the same.
+                    switch (token.ToLowerInvariant())
                     {
                         case "+":
                             operands.Push((double)operands.Pop() + operand);
@@ -77,6 +84,9 @@ namespace EasyFormula.Core
                             break;
                         case "sqrt":
                             operands.Push(Math.Sqrt(operand));
+                            break;
+                        case "abs":
+                            operands.Push(Math.Abs(operand));
                             break;
                         // "r" is unary negation.
                         case "r":

@@ -1,0 +1,37 @@
+using System.Windows.Forms;
+using Xunit;
+
+namespace EasyFormula.Tests
+{
+    public class MessageBoxFaTests
+    {
+        [Fact]
+        public void ReturnsTheButtonPressedAndNoneWhenClosedOtherwise()
+        {
+            MBFDialogResult result = MBFDialogResult.Abort;
+            Form shown = null;
+            Dialogs.Answer(() => result = MessageBoxFa.Show("Text", "Title", MessageBoxFaButtons.YesNoCancel, MessageBoxFaIcon.Question),
+                box => { shown = box; Dialogs.Click(box, "noButton"); });
+            Assert.Equal(MBFDialogResult.No, result);
+            Assert.Equal(RightToLeft.Yes, shown.RightToLeft);
+            Assert.Equal("Text", Dialogs.Message(shown));
+
+            Dialogs.Answer(() => result = MessageBoxFa.Show("Text", "Title", MessageBoxFaButtons.RetryCancel, MessageBoxFaIcon.Warning),
+                box => box.Close());
+            Assert.Equal(MBFDialogResult.None, result);
+        }
+
+        [Fact]
+        public void EasyLockBoxReturnsTheButtonPressedAndNoneWhenClosedOtherwise()
+        {
+            MBFDialogResult result = MBFDialogResult.Abort;
+            Dialogs.Answer(() => result = EasyLock.MessageBoxFa.Show("Text", "Title", EasyLock.MessageBoxFaButtons.AbortRetryIgnore, MessageBoxFaIcon.Error),
+                box => Dialogs.Click(box, "ignoreButton"));
+            Assert.Equal(MBFDialogResult.Ignore, result);
+
+            Dialogs.Answer(() => result = EasyLock.MessageBoxFa.Show("Text", "Title", EasyLock.MessageBoxFaButtons.OK, MessageBoxFaIcon.Information),
+                box => box.Close());
+            Assert.Equal(MBFDialogResult.None, result);
+        }
+    }
+}
