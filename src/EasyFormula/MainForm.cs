@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
 using System.Windows.Forms;
 using EasyFormula.About;
 using EasyFormula.Core;
@@ -41,6 +39,8 @@ namespace EasyFormula
         private System.Windows.Forms.ListView lstResults;
         private System.Windows.Forms.Label lblBest;
         private System.Windows.Forms.TextBox txtBest;
+
+        private const string NoFormula = "No formula yet";
 
         private readonly ListViewItemComparer comparer = new ListViewItemComparer();
 
@@ -126,6 +126,7 @@ namespace EasyFormula
             this.numPopulation.Maximum = new decimal(10000);
             this.numPopulation.Minimum = new decimal(4);
             this.numPopulation.Name = "numPopulation";
+            this.numPopulation.RightToLeft = System.Windows.Forms.RightToLeft.No;
             this.numPopulation.Size = new System.Drawing.Size(80, 21);
             this.numPopulation.Value = new decimal(100);
             this.lblGenerations.Location = new System.Drawing.Point(330, 56);
@@ -135,6 +136,7 @@ namespace EasyFormula
             this.numGenerations.Maximum = new decimal(100000);
             this.numGenerations.Minimum = new decimal(1);
             this.numGenerations.Name = "numGenerations";
+            this.numGenerations.RightToLeft = System.Windows.Forms.RightToLeft.No;
             this.numGenerations.Size = new System.Drawing.Size(80, 21);
             this.numGenerations.Value = new decimal(50);
             this.lblSelection.Location = new System.Drawing.Point(330, 82);
@@ -154,6 +156,7 @@ namespace EasyFormula
             this.numCrossover.Location = new System.Drawing.Point(460, 106);
             this.numCrossover.Maximum = new decimal(1);
             this.numCrossover.Name = "numCrossover";
+            this.numCrossover.RightToLeft = System.Windows.Forms.RightToLeft.No;
             this.numCrossover.Size = new System.Drawing.Size(80, 21);
             this.lblMutation.Location = new System.Drawing.Point(330, 134);
             this.lblMutation.Size = new System.Drawing.Size(120, 16);
@@ -163,6 +166,7 @@ namespace EasyFormula
             this.numMutation.Location = new System.Drawing.Point(460, 132);
             this.numMutation.Maximum = new decimal(1);
             this.numMutation.Name = "numMutation";
+            this.numMutation.RightToLeft = System.Windows.Forms.RightToLeft.No;
             this.numMutation.Size = new System.Drawing.Size(80, 21);
             this.lblLevel.Location = new System.Drawing.Point(330, 160);
             this.lblLevel.Size = new System.Drawing.Size(120, 16);
@@ -171,6 +175,7 @@ namespace EasyFormula
             this.numLevel.Maximum = new decimal(20);
             this.numLevel.Minimum = new decimal(1);
             this.numLevel.Name = "numLevel";
+            this.numLevel.RightToLeft = System.Windows.Forms.RightToLeft.No;
             this.numLevel.Size = new System.Drawing.Size(80, 21);
             this.chkElitism.Location = new System.Drawing.Point(330, 186);
             this.chkElitism.Name = "chkElitism";
@@ -343,7 +348,8 @@ namespace EasyFormula
             Population population = new Population((int)numPopulation.Value, inputs, fitness, selection);
             lstResults.ListViewItemSorter = null;
             lstResults.Items.Clear();
-            txtBest.Text = "";
+            txtBest.Text = NoFormula;
+            double bestFitness = 0;
             for (int generation = 1; generation <= numGenerations.Value; generation++)
             {
                 population.RunEpoch();
@@ -351,14 +357,17 @@ namespace EasyFormula
                 ListViewItem item = lstResults.Items.Add(generation.ToString());
                 if (best == null)
                 {
-                    item.SubItems.AddRange(new[] { "0", "", "0", "No formula yet" });
+                    item.SubItems.AddRange(new[] { "0", "", "0", NoFormula });
                     continue;
                 }
-                txtBest.Text = fitness.Translate(best).ToString();
-                item.SubItems.AddRange(new[] { best.Fitness.ToString(), best.MeanError.ToString(), best.Hits.ToString(), txtBest.Text });
+                string formula = fitness.Translate(best).ToString();
+                item.SubItems.AddRange(new[] { best.Fitness.ToString(), best.MeanError.ToString(), best.Hits.ToString(), formula });
+                if (best.Fitness > bestFitness)
+                {
+                    bestFitness = best.Fitness;
+                    txtBest.Text = formula;
+                }
             }
-            if (txtBest.Text.Length == 0)
-                txtBest.Text = "No formula yet";
             Cursor = Cursors.Default;
         }
     }

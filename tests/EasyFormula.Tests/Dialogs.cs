@@ -16,6 +16,15 @@ namespace EasyFormula.Tests
     /// </summary>
     internal static class Dialogs
     {
+        /// <summary>
+        /// Every box plays a system sound. Where ALSA has no sound card, Mono's player spins a
+        /// processor for the rest of the process, so the tests play to ALSA's null device.
+        /// </summary>
+        static Dialogs()
+        {
+            Environment.SetEnvironmentVariable("ALSA_CONFIG_PATH", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "asound.conf"));
+        }
+
         public static void Answer(Action action, Action<Form> answer)
         {
             HashSet<Form> seen = new HashSet<Form>();
