@@ -53,7 +53,6 @@ namespace EasyFormula
         public static string SoftwareNameFa = "فرمول نویس هوشمند";
         public static string ProductID = "1";
         public static string PayID = "1";
-
         
         public static EasyEncryption ESLock = new EasyEncryption("BrireLor.Pro", "EasyFormula");
         

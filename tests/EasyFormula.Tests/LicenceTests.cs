@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Data.OleDb;
+using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using EasyLock;
 using Xunit;
@@ -34,6 +36,29 @@ namespace EasyFormula.Tests
                 });
             Assert.False(activated);
             Assert.Equal(new[] { "ActivationForm" }, shown);
+        }
+
+        [Fact]
+        public void SendStoresBothCodesInTheSingleRowOfAdmPayment()
+        {
+            TestHost.Use();
+            File.Delete(ApplicationDB.PPath);
+            using (ActivationForm form = new ActivationForm(ActivationType.Activation, easyLock, Program.connection, "EasyFormula"))
+            {
+                Dialogs.Find<TextBox>(form, "txtUserCode").Text = "U-7";
+                Dialogs.Find<TextBox>(form, "txtActiveCode").Text = "A-9";
+                // What Send does once CheckCode says OK, which no code here can reach.
+                typeof(ActivationForm).GetMethod("UpdateActTable", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+            }
+            Program.connection.Open();
+            OleDbDataReader reader = new OleDbCommand("SELECT NewCodeEmailSendStatus, ConfirmCode_Status, newCodeEmailSendDate, ConfirmCode_DateTime FROM adm_payment", Program.connection).ExecuteReader();
+            Assert.True(reader.Read());
+            Assert.Equal(new object[] { "U-7", "A-9" }, new[] { reader[0], reader[1] });
+            Assert.NotNull(reader[2] as System.DateTime?);
+            Assert.NotNull(reader[3] as System.DateTime?);
+            Assert.False(reader.Read());
+            reader.Close();
+            Program.connection.Close();
         }
 
         [Fact]

@@ -75,8 +75,8 @@ namespace EasyFormula.GeneticProgramming
         /// </summary>
         public void Crossover(GPTreeChromosome pair)
         {
-            GPTreeNode mine = RandomNode(root, 1, out int level);
-            GPTreeNode theirs = RandomNode(pair.root, 1, out level);
+            GPTreeNode mine = RandomNode(root, out _);
+            GPTreeNode theirs = RandomNode(pair.root, out _);
             VariableGeneFunction gene = mine.Gene;
             ArrayList children = mine.Children;
             mine.Gene = theirs.Gene;
@@ -92,7 +92,7 @@ namespace EasyFormula.GeneticProgramming
         /// </summary>
         public void Mutate()
         {
-            GPTreeNode node = RandomNode(root, 1, out int level);
+            GPTreeNode node = RandomNode(root, out int level);
             Grow(node, level, false);
         }
 
@@ -138,13 +138,13 @@ namespace EasyFormula.GeneticProgramming
         }
 
         /// <summary>
-        /// A node of the subtree picked with equal chance, with its level.
+        /// A node of the tree picked with equal chance, with its level.
         /// </summary>
-        private static GPTreeNode RandomNode(GPTreeNode node, int level, out int nodeLevel)
+        private static GPTreeNode RandomNode(GPTreeNode tree, out int nodeLevel)
         {
             ArrayList nodes = new ArrayList();
             ArrayList levels = new ArrayList();
-            Collect(node, level, nodes, levels);
+            Collect(tree, 1, nodes, levels);
             int index = rand.Next(nodes.Count);
             nodeLevel = (int)levels[index];
             return (GPTreeNode)nodes[index];
