@@ -82,6 +82,9 @@ namespace EasyFormula.Tests
 
         public static readonly string UpdateServiceUrl;
 
+        /// <summary>
+        /// Makes sure the static constructor has run.
+        /// </summary>
         public static void Use()
         {
         }
