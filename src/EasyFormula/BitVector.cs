@@ -84,7 +84,7 @@ namespace EasyFormula
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
-				if (start > end || start > 31 || start < 0 || end > 31 || end < 1)
+				if (start > end || start > 31 || start < 0 || end > 31 || end < 0)
 				{
 					throw new ArgumentException();
 				}
@@ -169,7 +169,7 @@ namespace EasyFormula
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				if (start > end || start > 63 || start < 0 || end > 63 || end < 1)
+				if (start > end || start > 63 || start < 0 || end > 63 || end < 0)
 				{
 					throw new ArgumentException();
 				}
@@ -178,7 +178,7 @@ namespace EasyFormula
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
-				if (start > end || start > 63 || start < 0 || end > 63 || end < 1)
+				if (start > end || start > 63 || start < 0 || end > 63 || end < 0)
 				{
 					throw new ArgumentException();
 				}

@@ -71,6 +71,7 @@ namespace EasyFormula
             mBox box = new mBox(text, "", MessageBoxFaButtons.OK, MessageBoxFaIcon.None, MessageBoxFaDefaultButton.Button1, true);
             // Displays
             box.ShowDialog();
+            box.Dispose();
             // Returns result
             return box.Result;
         }
@@ -87,6 +88,7 @@ namespace EasyFormula
             // showing in the taskbar.
             mBox box = new mBox(text, title, MessageBoxFaButtons.OK, MessageBoxFaIcon.None, MessageBoxFaDefaultButton.Button1, true);
             box.ShowDialog();
+            box.Dispose();
             return box.Result;
         }
 
@@ -105,6 +107,7 @@ namespace EasyFormula
             // plays.
             mBox box = new mBox(text, title, buttons, MessageBoxFaIcon.None, MessageBoxFaDefaultButton.Button1, true);
             box.ShowDialog();
+            box.Dispose();
             return box.Result;
         }
 
@@ -124,6 +127,7 @@ namespace EasyFormula
             // The first button is the default and the box shows in the taskbar.
             mBox box = new mBox(text, title, buttons, icon, MessageBoxFaDefaultButton.Button1, true);
             box.ShowDialog();
+            box.Dispose();
             return box.Result;
         }
 
@@ -146,6 +150,7 @@ namespace EasyFormula
             // The box shows in the taskbar.
             mBox box = new mBox(text, title, buttons, icon, defaultButton, true);
             box.ShowDialog();
+            box.Dispose();
             return box.Result;
         }
 
@@ -169,6 +174,7 @@ namespace EasyFormula
             mBox box = new mBox(text, title, buttons, icon, defaultButton, showInTaskbar);
             // ShowDialog blocks until the form closes, so Result is final when it is read here.
             box.ShowDialog();
+            box.Dispose();
             return box.Result;
         }
 

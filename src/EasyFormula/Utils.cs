@@ -18,8 +18,12 @@ namespace EasyFormula
                 {
                     CheckUpdate = new ThreadStart(Action);
                 }
-                // A fresh thread per call keeps the caller from waiting on the web request.
+                // A fresh thread per call keeps the caller from waiting on the web request. It is
+                // STA for the window it may open, and a background thread so it never keeps the
+                // program from closing.
                 var recommendationThread = new Thread(CheckUpdate);
+                recommendationThread.SetApartmentState(ApartmentState.STA);
+                recommendationThread.IsBackground = true;
                 recommendationThread.Start();
             }
 

@@ -66,7 +66,7 @@ namespace EasyLock
 				    start > 31 ||
 				    start < 0 ||
 				    end > 31 ||
-				    end < 1)
+				    end < 0)
 				{
 					throw new ArgumentException();
 				}

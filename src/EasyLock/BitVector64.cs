@@ -53,7 +53,7 @@ namespace EasyLock
 				    start > 63 ||
 				    start < 0 ||
 				    end > 63 ||
-				    end < 1)
+				    end < 0)
 				{
 					throw new ArgumentException();
 				}
@@ -69,7 +69,7 @@ namespace EasyLock
 				    start > 63 ||
 				    start < 0 ||
 				    end > 63 ||
-				    end < 1)
+				    end < 0)
 				{
 					throw new ArgumentException();
 				}

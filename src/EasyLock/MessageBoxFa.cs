@@ -618,6 +618,7 @@ namespace EasyLock
             // Result is read after ShowDialog returns, when both the button path and the close
             // path have finished with it.
             mBox.ShowDialog();
+            mBox.Dispose();
             return mBox.Result;
         }
 
@@ -626,6 +627,7 @@ namespace EasyLock
         {
             mBox mBox = new mBox(text, title, MessageBoxFaButtons.OK, MessageBoxFaIcon.None, MessageBoxFaDefaultButton.Button1, showintaskbar: true);
             mBox.ShowDialog();
+            mBox.Dispose();
             return mBox.Result;
         }
 
@@ -634,6 +636,7 @@ namespace EasyLock
         {
             mBox mBox = new mBox(text, title, buttons, MessageBoxFaIcon.None, MessageBoxFaDefaultButton.Button1, showintaskbar: true);
             mBox.ShowDialog();
+            mBox.Dispose();
             return mBox.Result;
         }
 
@@ -642,6 +645,7 @@ namespace EasyLock
         {
             mBox mBox = new mBox(text, title, buttons, icon, MessageBoxFaDefaultButton.Button1, showintaskbar: true);
             mBox.ShowDialog();
+            mBox.Dispose();
             return mBox.Result;
         }
 
@@ -650,6 +654,7 @@ namespace EasyLock
         {
             mBox mBox = new mBox(text, title, buttons, icon, defaultButton, showintaskbar: true);
             mBox.ShowDialog();
+            mBox.Dispose();
             return mBox.Result;
         }
 
@@ -658,6 +663,7 @@ namespace EasyLock
         {
             mBox mBox = new mBox(text, title, buttons, icon, defaultButton, showInTaskbar);
             mBox.ShowDialog();
+            mBox.Dispose();
             return mBox.Result;
         }
 

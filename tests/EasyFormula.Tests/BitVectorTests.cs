@@ -35,6 +35,8 @@ namespace EasyFormula.Tests
             Assert.Equal(0x5Au, v32[0, 7]);
             Assert.Equal(0x80000000u, v32.ApplyMask(0xF0000000));
             Assert.Throws<ArgumentException>(() => v32[0, 32]);
+            v32[0, 0] = 1;
+            Assert.Equal(0x8000005Bu, (uint)v32);
             Assert.Throws<InvalidOperationException>(() => v32[0, 7] = 0x100);
 
             EasyLock.BitVector64 v64 = ulong.MaxValue;
@@ -45,6 +47,8 @@ namespace EasyFormula.Tests
             Assert.Equal(0x00000001FFFFFFFFul, (ulong)v64);
             Assert.Equal(uint.MaxValue, v64[0, 31]);
             Assert.Throws<ArgumentException>(() => v64[10, 64]);
+            v64[0, 0] = 0;
+            Assert.Equal(0ul, v64[0, 0]);
             Assert.Throws<InvalidOperationException>(() => v64[0, 3] = 16);
         }
 
@@ -62,6 +66,8 @@ namespace EasyFormula.Tests
             v32[5] = false;
             Assert.False(v32[5]);
             Assert.Throws<ArgumentException>(() => v32[-1, 3]);
+            v32[0, 0] = 1;
+            Assert.Equal(0xC301u, (uint)v32);
             Assert.Throws<InvalidOperationException>(() => v32[8, 15] = 0x100);
 
             BitVector64 v64 = 0;
@@ -71,6 +77,8 @@ namespace EasyFormula.Tests
             Assert.Equal(0xF000010000000000ul, (ulong)v64);
             Assert.Equal(0xFul, v64[60, 63]);
             Assert.Throws<ArgumentException>(() => v64[3, 2]);
+            v64[0, 0] = 1;
+            Assert.Equal(1ul, v64[0, 0]);
             Assert.Throws<InvalidOperationException>(() => v64[60, 63] = 0x10);
         }
     }

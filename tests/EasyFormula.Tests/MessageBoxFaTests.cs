@@ -9,12 +9,13 @@ namespace EasyFormula.Tests
         public void ReturnsTheButtonPressedAndNoneWhenClosedOtherwise()
         {
             MBFDialogResult result = MBFDialogResult.Abort;
-            Form shown = null;
+            RightToLeft rightToLeft = RightToLeft.No;
+            string message = null;
             Dialogs.Answer(() => result = MessageBoxFa.Show("Text", "Title", MessageBoxFaButtons.YesNoCancel, MessageBoxFaIcon.Question),
-                box => { shown = box; Dialogs.Click(box, "noButton"); });
+                box => { rightToLeft = box.RightToLeft; message = Dialogs.Message(box); Dialogs.Click(box, "noButton"); });
             Assert.Equal(MBFDialogResult.No, result);
-            Assert.Equal(RightToLeft.Yes, shown.RightToLeft);
-            Assert.Equal("Text", Dialogs.Message(shown));
+            Assert.Equal(RightToLeft.Yes, rightToLeft);
+            Assert.Equal("Text", message);
 
             Dialogs.Answer(() => result = MessageBoxFa.Show("Text", "Title", MessageBoxFaButtons.RetryCancel, MessageBoxFaIcon.Warning),
                 box => box.Close());
